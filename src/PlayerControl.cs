@@ -81,6 +81,7 @@ public class PlayerControl : MonoBehaviour
 			midRoll = true;
 			rollTime = 0.0f;
 			animationControl.SetTrigger("Jumping");
+			SoundManager.instance.PlaySound(jumpSound, gameObject);
 		}
 		
 		if(midRoll)

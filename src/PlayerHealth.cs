@@ -56,10 +56,13 @@ public class PlayerHealth : MonoBehaviour
 	
 	protected void Regen()
 	{
+		curHealth = Mathf.Min(curHealth + regenPerSecond * tickTime, maxHealth);
+		UpdateColor();
 	}
 	
 	protected void UpdateColor()
 	{
+		GetComponent<Renderer>().material.color = healthGradient.Evaluate(curHealth / maxHealth);
 	}
 	
 	protected void Die()

@@ -70,7 +70,7 @@ public class WigglerBulletController : BulletController
         if (IsLeadWiggler())
         {
             // The sideways offset is scaled by the curve, sampled at the time elapsed since spawn.
-            transform.Translate(transform.right * Time.deltaTime * speed * sineCurve.Evaluate(sineTimer));
+            transform.Translate(transform.right * Time.deltaTime * speed * sineCurve.Evaluate(sineTimer), Space.World);
             transform.Translate(Vector3.forward * Time.deltaTime * speed);
           
         }
@@ -79,7 +79,7 @@ public class WigglerBulletController : BulletController
 
             // Each frame it moves by a fraction of the gap equal to deltaTime. For example, a 2
             // unit gap at 60 fps moves about 0.033 units.
-            transform.Translate((WigglerThisOneFollows().transform.position - transform.position) * Time.deltaTime * 1f);
+            transform.Translate((WigglerThisOneFollows().transform.position - transform.position) * Time.deltaTime * 1f, Space.World);
         }
     }
 
@@ -117,8 +117,8 @@ public class WigglerBulletController : BulletController
     public override void Die()
     {
         // Removes itself from every member's list, including its own, so the survivors close up
-        // the chain.
-        for (int i = 0; i < controllersInWiggler.Count; i++)
+        // the chain. Walking backwards, its own list shrinking skips no member.
+        for (int i = controllersInWiggler.Count - 1; i >= 0; i--)
         {
             if (controllersInWiggler[i].controllersInWiggler.Contains(this))
             {

@@ -23,8 +23,6 @@ public class PlayerControl1 : MonoBehaviour {
 
 	void Update () 
 	{
-		// Unlike PlayerControl, velocity here is multiplied by the frame time, so speed values sit
-		// on a different scale.
 		Vector3 moveDir = new Vector3(Input.GetAxis("Horizontal_" + playerSuffix), 0.0f, Input.GetAxis("Vertical_" + playerSuffix));
 
 		if(moveDir.magnitude > 1.0f)
@@ -71,13 +69,13 @@ public class PlayerControl1 : MonoBehaviour {
 				// The lift falls linearly with roll time: 0.1 at the start, 0 at 1 s, and negative
 				// after that.
 				moveDir += new Vector3(0, ((1.0f - rollTime) / 10.0f), 0);
-				GetComponent<Rigidbody>().velocity = moveDir * Time.deltaTime * speed * rollSpeedBoost;
+				GetComponent<Rigidbody>().velocity = moveDir * speed * rollSpeedBoost;
 			}
 			else
 			{
 				// This adds to the earlier -1, giving -3 downward during the slow phase.
 				moveDir += new Vector3(0, -2.0f, 0);
-				GetComponent<Rigidbody>().velocity = moveDir * Time.deltaTime * speed * (rollSpeedSlow);
+				GetComponent<Rigidbody>().velocity = moveDir * speed * (rollSpeedSlow);
 				if(rollTime > rollLength)
 				{
 					midRoll = false;
@@ -86,7 +84,7 @@ public class PlayerControl1 : MonoBehaviour {
 		}
 		else
 		{
-			GetComponent<Rigidbody>().velocity = moveDir * Time.deltaTime * speed;
+			GetComponent<Rigidbody>().velocity = moveDir * speed;
 		}
 		
 		//Primary Action (Kick) - Instantiate new kickwave if cooldown is over

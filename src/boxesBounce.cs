@@ -14,7 +14,8 @@ public class boxesBounce : MonoBehaviour
     void OnCollisionEnter(Collision collision) {
         if (collision.collider.tag == "Box") {
 			// Box objects need a Rigidbody.
-			Vector3 velocity = collision.collider.GetComponent<Rigidbody>().velocity;   
+			// Its velocity is already the one after the contact: take the one it came in with
+			Vector3 velocity = collision.relativeVelocity;
 			Vector3 normal = collision.contacts[0].normal;
 
 			velocity = Vector3.Reflect(velocity, normal);

@@ -133,6 +133,7 @@ public class DeviceTests : SceneTest
 		Engine.Step(40);
 
 		Near(new Vector3(0, 0, -6), box.GetComponent<Rigidbody>().velocity);
-		Near(new Vector3(0, 0, -3), ball.GetComponent<Rigidbody>().velocity);
+		// The ball is no box: it stops at the wall
+		Near(new Vector3(0, 0, 0), ball.GetComponent<Rigidbody>().velocity);
 	}
 }

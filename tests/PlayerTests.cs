@@ -101,13 +101,13 @@ public class PlayerTests : SceneTest
 	}
 
 	[Fact]
-	public void OlderControlSchemeMovesByFrameTime()
+	public void OlderControlSchemeMovesAtItsSpeedAtAnyFrameRate()
 	{
 		GameObject player = new GameObject("Old player");
 		Rigidbody body = player.AddComponent<Rigidbody>();
 		PlayerControl1 control = player.AddComponent<PlayerControl1>();
 		control.playerSuffix = "p1";
-		control.speed = 300;
+		control.speed = 5;
 		control.animationControl = player.AddComponent<Animator>();
 		Input.SetAxis("Horizontal_p1", 1);
 		Engine.Step(60);
@@ -115,6 +115,12 @@ public class PlayerTests : SceneTest
 		Assert.Equal(5, body.velocity.x, 3);
 		Assert.Equal(5, player.transform.position.x, 2);
 		Near(new Vector3(1, 0, 0), player.transform.forward);
+
+		Engine.frameTime = 1 / 30.0f;
+		Engine.Step(30);
+		Engine.frameTime = 1 / 60.0f;
+		Assert.Equal(5, body.velocity.x, 3);
+		Assert.Equal(10, player.transform.position.x, 2);
 	}
 
 	[Fact]

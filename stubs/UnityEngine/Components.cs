@@ -24,11 +24,14 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
+		// The other's velocity relative to this one, from before the contact
+		public Vector3 relativeVelocity;
 
-		public Collision(Collider other, Vector3 normal)
+		public Collision(Collider other, Vector3 normal, Vector3 relativeVelocity)
 		{
 			collider = other;
 			contacts = new[] { new ContactPoint { normal = normal } };
+			this.relativeVelocity = relativeVelocity;
 		}
 	}
 

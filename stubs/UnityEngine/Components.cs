@@ -175,11 +175,3 @@ namespace UnityEngine
 		}
 	}
 }
-
-namespace UnityEngine.UI
-{
-	// Two scripts name this namespace and use none of its types
-	internal class Placeholder
-	{
-	}
-}

@@ -4,7 +4,7 @@ public class PlayerManager : MonoBehaviour
 {
 	public GameObject player;
 	public int [] playerTracker;
-	public int [] array;
+	public int [] spawnOffsets;
 	public int PlayerAliveCount;
 
 	// Use this for initialization
@@ -18,7 +18,7 @@ public class PlayerManager : MonoBehaviour
 		}
 		// Spawn x offsets alternate around the centre: p1 at 0, p2 at 1, p3 at -1, and so on up to
 		// p8 at 4.
-		array = new int[]{0,1,-1,2,-2,3,-3,4};
+		spawnOffsets = new int[]{0,1,-1,2,-2,3,-3,4};
 		PlayerAliveCount = 0;
 	}
 	
@@ -32,13 +32,11 @@ public class PlayerManager : MonoBehaviour
 			if(playerTracker[i - 1] == 0 && Input.GetButtonDown("Dodge_p" + i))
 			{
 				playerTracker[i - 1] = 1;
-				Vector3 spawnPos = new Vector3(array[i - 1], 0.51f, -4.5f);
+				Vector3 spawnPos = new Vector3(spawnOffsets[i - 1], 0.51f, -4.5f);
 				
-				GameObject temp = (GameObject)Instantiate(player, spawnPos, Quaternion.identity);
+				GameObject temp = Instantiate(player, spawnPos, Quaternion.identity);
 				
-				PlayerControl tempControl = temp.GetComponent<PlayerControl>();
-				
-				tempControl.playerSuffix = "p" + i;
+				temp.GetComponent<PlayerControl>().playerSuffix = "p" + i;
 				PlayerAliveCount++;
 			}
 		}

@@ -56,7 +56,7 @@ public class PlayerControl : MonoBehaviour
 			
 			// Vector3.Angle is unsigned (0 to 180), so it is negated for leftward input to give a
 			// yaw from -180 to 180.
-			float angle = Vector3.Angle(moveDir, new Vector3(0, 0, 1));
+			float angle = Vector3.Angle(moveDir, Vector3.forward);
 			
 			if(moveDir.x < 0)
 			{
@@ -124,7 +124,7 @@ public class PlayerControl : MonoBehaviour
 		//Kick cooldown
 		if(kickTimer > 0.0f)
 		{
-			kickTimer -= 1.0f * dT;
+			kickTimer -= dT;
 			
 			if (kickTimer < 0)
 			{

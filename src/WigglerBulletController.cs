@@ -78,7 +78,7 @@ public class WigglerBulletController : BulletController
 
             // Each frame it moves by a fraction of the gap equal to deltaTime. For example, a 2
             // unit gap at 60 fps moves about 0.033 units.
-            transform.Translate((WigglerThisOneFollows().transform.position - transform.position) * Time.deltaTime * 1f, Space.World);
+            transform.Translate((WigglerThisOneFollows().transform.position - transform.position) * Time.deltaTime, Space.World);
         }
     }
 
@@ -91,7 +91,7 @@ public class WigglerBulletController : BulletController
         else
         {
             // Follows the member just ahead of it in the list.
-            return (controllersInWiggler[ThisWigglersRank() - 1].gameObject);
+            return controllersInWiggler[ThisWigglersRank() - 1].gameObject;
         }
     }
 

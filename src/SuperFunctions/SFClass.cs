@@ -28,9 +28,8 @@ namespace SuperFunctions
         /// </summary>
         public static float SoftClamp(float input, float min, float max, float decayRate, float time)
         {
-            float trueValue = input;
             float clampedValue = Mathf.Clamp(input, min, max);
-            float remainingValue = trueValue - clampedValue;
+            float remainingValue = input - clampedValue;
             remainingValue = DecayFloat(remainingValue, decayRate, time);
             return (clampedValue + remainingValue);
         }
